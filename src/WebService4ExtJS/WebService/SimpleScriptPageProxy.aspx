@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SimpleScriptPageProxy.aspx.cs" Inherits="WebService4ExtJS.SimpleScriptPageProxy" %>
