@@ -27,6 +27,10 @@ P='[{"Id":1,"FirstName":"John","LastName":"Doe","Birthday":"1980-03-05"},{"Id":2
 check "Service.asmx/GetPeople answers JSON" "{\"d\":$P}" -H 'Content-Type: application/json' $B/Service.asmx/GetPeople
 check "SimpleScriptPageProxy.aspx/GetPeople answers JSONP" "Ext.cb({ d: $P });" "$B/SimpleScriptPageProxy.aspx/GetPeople?callback=Ext.cb"
 check "helloworld.asmx/GetPeople answers JSONP" "cb({ d: $P });" "$B/helloworld.asmx/GetPeople?callback=cb"
+for page in SimpleScriptPageProxy.aspx helloworld.asmx; do
+    check "$page refuses an invalid callback" '({ d: "Invalid callback name.\nParameter name: callback" });' "$B/$page/GetPeople?callback=1bad"
+    check "$page refuses a method that is no web method" 'cb({ d: "Method \u0027WebService4ExtJS.Service.ToString\u0027 not found." });' "$B/$page/ToString?callback=cb"
+done
 
 [ $failed -eq 0 ] || tail -n 20 "$log"
 rm -f "$log"

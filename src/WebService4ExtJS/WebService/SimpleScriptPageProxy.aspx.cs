@@ -27,7 +27,7 @@ namespace WebService4ExtJS
             }
             catch (Exception x)
             {
-                jsonObject = jsonSerialize(x);
+                jsonObject = jsonSerialize(x.Message);
             }
 
             outputBuffer.AppendFormat("{0}({{ d: {1} }});", callback, jsonObject);
