@@ -39,7 +39,7 @@ namespace WebService4ExtJS
         {
             object result;
 
-            object helloWorld = System.Activator.CreateInstance(type);
+            object service = System.Activator.CreateInstance(type);
             MethodInfo mi = type.GetMethod(fn);
             if (mi == null || !mi.IsDefined(typeof(System.Web.Services.WebMethodAttribute), false))
             {
@@ -49,7 +49,7 @@ namespace WebService4ExtJS
 
             if (parameterInfos.Length == 0)
             {
-                result = mi.Invoke(helloWorld, null);
+                result = mi.Invoke(service, null);
             }
             else
             {
@@ -60,7 +60,7 @@ namespace WebService4ExtJS
                     string parameterValue = Request[parameterName];
                     submittedParameters.Add(parameterValue);
                 }
-                result = mi.Invoke(helloWorld, submittedParameters.ToArray());
+                result = mi.Invoke(service, submittedParameters.ToArray());
 
             }
 
